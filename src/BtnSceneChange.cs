@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class BtnSceneChange : MonoBehaviour {
+
+    private BoxCollider2D b;
+    private AudioSource click;
+    public string scene;
+
+    // Use this for initialization
+    void Start () {
+        b = GetComponent<BoxCollider2D>();
+        click = GetComponent<AudioSource>();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+
+        // Only single-touch input counts, and the scene loads when the finger lifts inside the
+        // button.
+        if (Input.touchCount == 1)
+        {
+            if (b.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position)))
+            {
+                if (Input.GetTouch(0).phase == TouchPhase.Ended)
+                {
+                    
+                        click.Play();
+                        Application.LoadLevel(scene);
+                    
+                }
+            }
+        }
+    }
+}
