@@ -39,9 +39,8 @@ public class MenuManager : MonoBehaviour {
 			string content = File.ReadAllText(path);
 			money= int.Parse(content);
 		} else {
-			// First launch writes 50 but shows 0; the next start reads 50.
 			File.WriteAllText(path, ""+50);; // Write the text to the file
-			money=0;
+			money=50;
 		}
 		
 		txtMoney.text= money+" Kyats";
