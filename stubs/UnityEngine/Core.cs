@@ -55,7 +55,6 @@ namespace UnityEngine {
 			this.name = name;
 			Add (new Transform ());
 			Frame.all.Add (this);
-			Frame.dirty = true;
 		}
 
 		public Transform transform => (Transform) components[0];
