@@ -131,13 +131,13 @@ public class BotInverse : MonoBehaviour {
 			{
 				if (transform.position.y == 3.4f) {
 					targetY = 1.4f;
-					sr.sortingLayerName = "road3";
+					sr.sortingLayerName = "road2";
 				} else if (transform.position.y == 1.4f) {
 					targetY = -0.6f;
-					sr.sortingLayerName = "road2";
+					sr.sortingLayerName = "road3";
 				} else if (transform.position.y == -0.6f) {
 					targetY = -2.6f;
-					sr.sortingLayerName = "road1";
+					sr.sortingLayerName = "road4";
 				}
 
 				movingY = -1;
@@ -169,13 +169,13 @@ public class BotInverse : MonoBehaviour {
 
 	void Stop ()
 	{
-		// Small threshold before braking; any negative speed is then zeroed below.
-		if (rb2d.velocity.x > 0.01f) 
+		// Small threshold before braking; any positive speed is then zeroed below.
+		if (rb2d.velocity.x < -0.01f) 
 		{
-			rb2d.AddForce (new Vector2 (-stopSpeed, 0));
+			rb2d.AddForce (new Vector2 (stopSpeed, 0));
 		}
 
-		if (rb2d.velocity.x < 0) 
+		if (rb2d.velocity.x > 0) 
 		{
 			rb2d.velocity = new Vector2 (0, rb2d.velocity.y);
 		}
@@ -184,8 +184,8 @@ public class BotInverse : MonoBehaviour {
 	void MoveForward ()
 	{
 
-		// Force is applied only under maxspeed.
-		if (rb2d.velocity.x < maxspeed) 
+		// Force is applied only while the leftward speed is under maxspeed.
+		if (rb2d.velocity.x > -maxspeed) 
 		{
 			rb2d.AddForce (new Vector2 (speed,0));
 		}

@@ -29,10 +29,10 @@ public class OilHit : MonoBehaviour {
 
 
 		/// <summary>
-		/// isEaten is not checked, so a second contact during the float-away adds oil again.
+		/// Only the first contact counts; a second one during the float-away adds nothing.
 		/// </summary>
 		void OnTriggerEnter2D(Collider2D c){
-				if (c.gameObject.tag == "Player") {
+				if (c.gameObject.tag == "Player" && !isEaten) {
 						oilSound.Play ();
 						Player.GetOil (oil);
 						spriteRenderer.color = Color.gray;

@@ -194,13 +194,13 @@ public class Player : MonoBehaviour {
 				if (movingY == 0 && transform.position.y!=-2.6f){
 						if (transform.position.y == 3.4f) {
 							targetY = 1.4f;
-							sr.sortingLayerName="road3";
+							sr.sortingLayerName="road2";
 						}else if (transform.position.y == 1.4f) {
 							targetY = -0.6f;
-							sr.sortingLayerName="road2";
+							sr.sortingLayerName="road3";
 						}else if (transform.position.y == -0.6f) {
 							targetY = -2.6f;
-							sr.sortingLayerName="road1";
+							sr.sortingLayerName="road4";
 						}
 				movingY = -1;
 				}

@@ -181,6 +181,8 @@ public class Jobs : Game {
 		Play ("wait:1");
 		Assert.InRange (car.position.x, -15f, -14f);
 		Assert.InRange (oncoming.position.x, 999f, 1000f);
+		Play ("wait:100");
+		Assert.InRange (oncoming.GetComponent<Rigidbody2D> ().velocity.x, -4.1f, -3.9f);
 	}
 
 	[Fact]
