@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class BtnExit : MonoBehaviour {
 
-    private BoxCollider2D b;
+    private BoxCollider2D box;
     private AudioSource click;
 
     // Use this for initialization
     void Start () {
         click = GetComponent<AudioSource>();
-        b = GetComponent<BoxCollider2D>();
+        box = GetComponent<BoxCollider2D>();
 	}
 	
 	// Update is called once per frame
@@ -17,7 +17,7 @@ public class BtnExit : MonoBehaviour {
         // Only single-touch input counts; two fingers do nothing.
         if (Input.touchCount == 1)
         {
-            if (b.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position)))
+            if (box.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position)))
             {
                 // Acts on finger lift, not press, so sliding off the button cancels.
                 if (Input.GetTouch(0).phase == TouchPhase.Ended)

@@ -5,14 +5,14 @@ public class BtnLevel : MonoBehaviour {
     private SpriteRenderer sr;
     private AudioSource click;
     public string scenename;
-    private BoxCollider2D b;
+    private BoxCollider2D box;
     public int priceToPay;
     
     // Use this for initialization
     void Start()
     {
         sr = GetComponent<SpriteRenderer>();
-        b = GetComponent<BoxCollider2D>();
+        box = GetComponent<BoxCollider2D>();
         click = GetComponent<AudioSource>();
 		// Greys out levels the player cannot yet afford; the check runs once at start.
 		if (LevelManger.money < priceToPay) {
@@ -27,7 +27,7 @@ public class BtnLevel : MonoBehaviour {
         if (Input.touchCount == 1)
         {
             // The price is checked again on tap so money never goes below the price paid.
-            if (b.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position)) && LevelManger.money >= priceToPay)
+            if (box.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position)) && LevelManger.money >= priceToPay)
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Ended)
                 {

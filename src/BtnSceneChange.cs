@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class BtnSceneChange : MonoBehaviour {
 
-    private BoxCollider2D b;
+    private BoxCollider2D box;
     private AudioSource click;
     public string scene;
 
     // Use this for initialization
     void Start () {
-        b = GetComponent<BoxCollider2D>();
+        box = GetComponent<BoxCollider2D>();
         click = GetComponent<AudioSource>();
     }
 	
@@ -19,7 +19,7 @@ public class BtnSceneChange : MonoBehaviour {
         // button.
         if (Input.touchCount == 1)
         {
-            if (b.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position)))
+            if (box.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position)))
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Ended)
                 {

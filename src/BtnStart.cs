@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class BtnStart : MonoBehaviour {
 
-    private BoxCollider2D b;
+    private BoxCollider2D box;
     private AudioSource click;
     // Use this for initialization
     void Start () {
-        b = GetComponent<BoxCollider2D>();
+        box = GetComponent<BoxCollider2D>();
         click = GetComponent<AudioSource>();
     }
 	
@@ -16,7 +16,7 @@ public class BtnStart : MonoBehaviour {
         // Only single-touch input counts; a lift inside the button loads "level".
         if (Input.touchCount == 1)
         {
-            if (b.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position)))
+            if (box.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position)))
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Ended)
                 {

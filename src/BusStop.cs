@@ -7,12 +7,12 @@ public class BusStop : MonoBehaviour {
 	public GameObject student;
 
 	public float time;
-	private float t;
+	private float tick;
 
 	// Use this for initialization
 	void Start () {
 
-		t = 0;
+		tick = 0;
 	
 	}
 	
@@ -20,11 +20,11 @@ public class BusStop : MonoBehaviour {
 	void Update () {
 
 		// Spawns at most one passenger each time the timer passes time.
-		t += Time.deltaTime;
+		tick += Time.deltaTime;
 
-		if (t > time) {
+		if (tick > time) {
 		
-			t = 0;
+			tick = 0;
 			// Checks five slots, one unit apart starting one unit right of the stop, and fills the
 			// first empty one.
 			for (int i = 0; i < 5; i++) {

@@ -3,9 +3,9 @@ using UnityEngine;
 public class TrafficLight : MonoBehaviour {
 		private AudioSource whistle;
 		private Animator anim;
-		private int s;
+		private int second;
 		private float tick;
-		private BoxCollider2D b;
+		private BoxCollider2D box;
 		private bool playerIsIn;
 		private bool hasCut;
 
@@ -14,8 +14,8 @@ public class TrafficLight : MonoBehaviour {
 		void Start () {
 				whistle = GetComponent<AudioSource> ();
 				anim = GetComponent<Animator> ();
-				b = GetComponent<BoxCollider2D> ();
-				s = 0;
+				box = GetComponent<BoxCollider2D> ();
+				second = 0;
 				tick = 0;
 				playerIsIn = false;
 				hasCut = false;
@@ -23,32 +23,32 @@ public class TrafficLight : MonoBehaviour {
 		
 		// Update is called once per frame
 		void Update () {
-				// s counts whole seconds through a 0..25 cycle; the Animator reads it as "second".
+				// second counts whole seconds through a 0..25 cycle and is passed on to the Animator.
 				tick += Time.deltaTime;
 
 				if (tick > 1) {
 						tick = 0;
-						s++;
+						second++;
 
 						// During seconds 16-25 the trigger grows to 7x7 and the player is fined
 						// once per stay; otherwise it shrinks to zero.
-						if (s > 15 && s <= 25) {
-								b.size = new Vector2 (7, 7);
+						if (second > 15 && second <= 25) {
+								box.size = new Vector2 (7, 7);
 								if (playerIsIn && !hasCut) {
 										whistle.Play ();
 										Player.CutMoney(moneyToCut);
 										hasCut = true;
 								}
 						} else {
-								b.size = new Vector2 (0, 0);
+								box.size = new Vector2 (0, 0);
 						}
 
-						if (s > 25) {
-								s = 0;
+						if (second > 25) {
+								second = 0;
 						}
 
 
-						anim.SetInteger ("second", s);
+						anim.SetInteger ("second", second);
 				}
 		}
 
