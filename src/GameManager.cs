@@ -61,7 +61,7 @@ public class GameManager : MonoBehaviour {
 
 		tickLeft = 0;
 		ticktime = 0;
-		int count = 0;
+		int saloonCount = 0;
 
 		int hiluxCount = 0;
 		int taxiCount = 0;
@@ -119,7 +119,7 @@ public class GameManager : MonoBehaviour {
 					taxiCount++;
 				} else {
 					Instantiate (saloon, position2, Quaternion.identity);
-					count++;
+					saloonCount++;
 				}
 
 			}
@@ -144,7 +144,7 @@ public class GameManager : MonoBehaviour {
 					taxiCount++;
 				} else {
 					Instantiate (saloonLeft, position2, Quaternion.identity);
-					count++;
+					saloonCount++;
 				}
 
 			}

@@ -47,7 +47,7 @@ public class MenuManager : MonoBehaviour {
 
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
-		int count = 0;
+		int saloonCount = 0;
 		int hiluxCount = 0;
 		int taxiCount = 0;
 		
@@ -89,7 +89,7 @@ public class MenuManager : MonoBehaviour {
 					taxiCount++;
 				} else {
 					Instantiate (saloon, position2, Quaternion.identity);
-					count++;
+					saloonCount++;
 				}
 				
 			}
@@ -115,7 +115,7 @@ public class MenuManager : MonoBehaviour {
 					taxiCount++;
 				} else {
 					Instantiate (saloonLeft, position2, Quaternion.identity);
-					count++;
+					saloonCount++;
 				}
 				
 			}
