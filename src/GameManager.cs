@@ -214,7 +214,7 @@ public class GameManager : MonoBehaviour {
 			display.text = "Time Out";
 			gameend=true;
 
-			System.IO.File.WriteAllText (path, "" + Player.money);
+			File.WriteAllText (path, "" + Player.money);
 		}
 
 		// Oil out ends the run without writing the money file.

@@ -39,7 +39,7 @@ public class MenuManager : MonoBehaviour {
 			string content = File.ReadAllText(path);
 			money= int.Parse(content);
 		} else {
-			File.WriteAllText(path, ""+50);; // Write the text to the file
+			File.WriteAllText(path, ""+50); // Write the text to the file
 			money=50;
 		}
 		
