@@ -91,8 +91,8 @@ public class Bot : MonoBehaviour {
 			MoveForward (); 
 		}
 
-		// Spins the first two children, presumably wheels, in proportion to forward speed; they
-		// must exist or GetChild throws.
+		// Spins the wheels, the first two children, in proportion to forward speed; they must
+		// exist or GetChild throws.
 		if (rb2d.velocity.x> 0)
 		{
 			transform.GetChild (0).transform.Rotate (new Vector3 (0, 0, -rb2d.velocity.x));

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, played through the example's scenes. Pixels as in the README.</summary>
+/// <summary>One test a job of the game, played through the example's scenes. Pixels as in the README.</summary>
 public class Jobs : Game {
 	[Fact]
 	public void Menu_saves_50_on_first_launch_then_shows_the_saved_amount_over_a_moving_road () {

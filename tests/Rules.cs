@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on (shared/JOBS.md).</summary>
+/// <summary>The rules that the jobs rest on.</summary>
 public class Rules : Game {
 	[Fact]
 	public void Money_never_goes_below_zero_and_oil_never_above_one () {
